@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Beverages : MonoBehaviour
+{
+    public enum Beverage { RalviZa0, RalviZaMagna, RalviZaManila, RalviZaRadler, RalviZaEspecial, RalviZaSelecta, RalviZaYakima, Undefined };
+}
