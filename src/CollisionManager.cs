@@ -47,12 +47,12 @@ public class CollisionManager : MonoBehaviour
     }
     private IEnumerator Stumbling()
     {
-        // This loop has no yield, so it runs entirely in one frame; the pushback is a single-frame
-        // burst, not a 0.2-second slide.
+        // One pass a frame, so the pushback is a 0.2-second slide.
         for (float i = 0.2f; i > 0; i -= Time.deltaTime) 
         {
             m_Animator.SetBool("IsStumbling", true);
             _characterController.SimpleMove(-this.transform.forward * 2);
+            yield return null;
         }
         CameraEffects.Shake();
         hitAudio.Play();

@@ -68,7 +68,7 @@ public class CustomerDialoguesManager : MonoBehaviour
                     SpeechBubbleManager.Instance.AddSpeechBubble(_speechBubblesPosition, "Quiero tomar\n" + beverageRequestedText, SpeechBubbleManager.SpeechbubbleType.NORMAL);
                     break;
                 case 2:
-                    SpeechBubbleManager.Instance.AddSpeechBubble(_speechBubblesPosition, "Necesito\n." + beverageRequestedText, SpeechBubbleManager.SpeechbubbleType.NORMAL);
+                    SpeechBubbleManager.Instance.AddSpeechBubble(_speechBubblesPosition, "Necesito\n" + beverageRequestedText, SpeechBubbleManager.SpeechbubbleType.NORMAL);
                     break;
                 default:
                     break;

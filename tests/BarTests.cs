@@ -1,0 +1,297 @@
+using System;
+using System.IO;
+using System.Linq;
+using DitzeGames.Effects;
+using UnityEngine;
+using UnityEngine.AI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The scene is the stand-in's static state: each test clears it, lays out its own and reads what the stand-ins print.
+public class BarTests
+{
+    private readonly StringWriter _output = new StringWriter();
+
+    public BarTests()
+    {
+        Engine.Reset();
+        Console.SetOut(_output);
+    }
+
+    private int Count(string text) => _output.ToString().Split('\n').Count(line => line.Contains(text));
+
+    private static string Name(Beverages.Beverage drink) => drink.ToString().ToUpper().Replace("RALVIZA", "RALVIZA ");
+
+    private static GameObject Seat(float x, float yaw)
+    {
+        GameObject seat = new GameObject("Seat") { tag = "Customer Space" };
+        seat.transform.position = new Vector3(x, 0, 0);
+        seat.AddComponent<CustomerSpaceSettings>().customerRotationValueToLookTable = yaw;
+        return seat;
+    }
+
+    private static GameObject Customer()
+    {
+        new GameObject("Exit") { tag = "Customer Exit" }.transform.position = new Vector3(0, 0, -20);
+        GameObject customer = new GameObject("Customer") { tag = "Customer" };
+        customer.AddComponent<Animator>();
+        customer.AddComponent<NavMeshAgent>();
+        customer.AddComponent<CustomerMissionManager>();
+        customer.AddComponent<CustomerMovementManager>();
+        customer.AddComponent<CustomerDialoguesManager>();
+        customer.AddComponent<HighlightManager>();
+        return customer;
+    }
+
+    private static CollisionManager Waiter()
+    {
+        GameObject waiter = new GameObject("Waiter") { tag = "Player" };
+        waiter.AddComponent<Animator>();
+        waiter.AddComponent<CharacterController>();
+        waiter.AddComponent<Rigidbody>();
+        waiter.AddComponent<StressManager>();
+        waiter.AddComponent<InputManager>();
+        CollisionManager collision = waiter.AddComponent<CollisionManager>();
+        collision._renderer = waiter.AddComponent<Renderer>();
+        collision.CameraEffects = new GameObject("Camera").AddComponent<CameraShake>();
+        collision.hitAudio = waiter.AddComponent<AudioSource>();
+        collision.crashAudio = waiter.AddComponent<AudioSource>();
+        Engine.Run(Time.deltaTime);
+        return collision;
+    }
+
+    private static void Hit(CollisionManager waiter, string tag) => waiter.gameObject.SendMessage("OnControllerColliderHit",
+        new ControllerColliderHit { collider = new GameObject(tag) { tag = tag }.AddComponent<Collider>() });
+
+    [Fact]
+    public void AWaiterWhoHitsATableSlidesBackStressedLosesHisBottleThenBlinksImmune()
+    {
+        CollisionManager waiter = Waiter();
+        waiter.GetComponent<InputManager>().setInventory(Beverages.Beverage.RalviZaMagna);
+        Hit(waiter, "Table");
+        Engine.Run(0.1f);
+        Assert.InRange(waiter.transform.position.z, -0.3f, -0.1f);
+        Engine.Run(0.2f);
+        Assert.Equal(-0.4f, waiter.transform.position.z, 0.05f);
+        Assert.Equal(1, Count("The camera shakes"));
+        Assert.True(waiter.hitAudio.isPlaying);
+        Assert.Equal(5, waiter.GetComponent<StressManager>().stressLevel);
+        Assert.Equal(Beverages.Beverage.Undefined, waiter.GetComponent<InputManager>().getInventory());
+        Assert.Equal(1, Count("¡Se me ha caido la botella!"));
+        Assert.True(waiter.crashAudio.isPlaying);
+        Engine.Run(3.8f);
+        Assert.True(waiter._renderer.enabled);
+        Engine.Run(0.15f);
+        Assert.False(waiter._renderer.enabled);
+        Hit(waiter, "Table");
+        Engine.Run(3.4f);
+        Assert.Equal(5, waiter.GetComponent<StressManager>().stressLevel);
+        Engine.Run(0.2f);
+        Assert.True(waiter._renderer.enabled);
+        Hit(waiter, "Table");
+        Engine.Run(0.3f);
+        Assert.Equal(10, waiter.GetComponent<StressManager>().stressLevel);
+    }
+
+    [Theory]
+    [InlineData("Floor")]
+    [InlineData("Wall")]
+    [InlineData("Warehouse")]
+    public void HittingTheFloorAWallOrTheWarehouseChangesNothing(string tag)
+    {
+        CollisionManager waiter = Waiter();
+        waiter.GetComponent<InputManager>().setInventory(Beverages.Beverage.RalviZaMagna);
+        Hit(waiter, tag);
+        Engine.Run(1);
+        Assert.Equal(0, waiter.GetComponent<StressManager>().stressLevel);
+        Assert.Equal(Beverages.Beverage.RalviZaMagna, waiter.GetComponent<InputManager>().getInventory());
+        Assert.Equal(0, Count("The camera shakes"));
+    }
+
+    [Fact]
+    public void AHitWithEmptyHandsDropsNothing()
+    {
+        CollisionManager waiter = Waiter();
+        Hit(waiter, "Table");
+        Engine.Run(1);
+        Assert.Equal(5, waiter.GetComponent<StressManager>().stressLevel);
+        Assert.Equal(0, Count("Bubble"));
+        Assert.False(waiter.crashAudio.isPlaying);
+    }
+
+    [Fact]
+    public void ACustomerOrdersOneOfTheSevenDrinks()
+    {
+        CustomerMissionManager[] missions = Enumerable.Range(0, 100)
+            .Select(i => new GameObject("Customer").AddComponent<CustomerMissionManager>()).ToArray();
+        Engine.Run(Time.deltaTime);
+        Assert.Equal(7, missions.Select(mission => mission.GetBeverageRequested()).Distinct().Count());
+        Assert.DoesNotContain(missions, mission => mission.GetBeverageRequested() == Beverages.Beverage.Undefined);
+    }
+
+    [Fact]
+    public void ACustomerTakesAFreeSeatFacingTheTableThenLeavesByTheExit()
+    {
+        Seat(-2, 0).SetActive(false);
+        GameObject seat = Seat(2, 90);
+        GameObject customer = Customer();
+        CustomerMovementManager movement = customer.GetComponent<CustomerMovementManager>();
+        Engine.Run(Time.deltaTime);
+        Assert.False(seat.activeSelf);
+        Assert.False(movement.IsWaitingForWaiter());
+        Engine.Run(1);
+        Assert.Equal(new Vector3(2, 0, 0), customer.transform.position);
+        Assert.Equal(90, customer.transform.rotation.eulerAngles.y);
+        Assert.True(movement.IsWaitingForWaiter());
+        movement.MakeCustomerExitBar();
+        Assert.True(seat.activeSelf);
+        Engine.Run(5.5f);
+        Assert.True(customer);
+        Assert.False(movement.IsWaitingForWaiter());
+        Engine.Run(0.5f);
+        Assert.False(customer);
+    }
+
+    [Fact]
+    public void ASeatedCustomerCallsForTheWaiterWithinThreeSecondsThenNineToThirteenLater()
+    {
+        Seat(1, 0);
+        Customer();
+        Engine.Run(3);
+        Assert.Equal(1, Count("Bubble"));
+        Engine.Run(6.9f);
+        Assert.Equal(1, Count("Bubble"));
+        Engine.Run(5.2f);
+        Assert.Equal(2, Count("Bubble"));
+    }
+
+    [Fact]
+    public void TalkRequestNamesTheDrinkUntilTheOrderIsTaken()
+    {
+        Seat(1, 0);
+        GameObject customer = Customer();
+        Engine.Run(0.1f);
+        CustomerMissionManager mission = customer.GetComponent<CustomerMissionManager>();
+        for (int i = 0; i < 30; i++)
+        {
+            customer.GetComponent<CustomerDialoguesManager>().TalkRequest();
+        }
+        Assert.Equal(30, Count(" / " + Name(mission.GetBeverageRequested())));
+        mission.SetDidMissionDelivered(true);
+        customer.GetComponent<CustomerDialoguesManager>().TalkRequest();
+        Assert.Equal(30, Count("Bubble"));
+    }
+
+    [Fact]
+    public void AWaitingCustomerGlowsRedThenYellowWithItsDrinkThenGreen()
+    {
+        Seat(1, 0);
+        GameObject customer = Customer();
+        CustomerMissionManager mission = customer.GetComponent<CustomerMissionManager>();
+        Engine.Run(1);
+        shaderGlow glow = customer.GetComponent<shaderGlow>();
+        Assert.Equal(("Esperando al camarero...", Color.red), (glow.labelToDisplay, glow.glowColor));
+        mission.SetDidMissionDelivered(true);
+        Engine.Run(Time.deltaTime);
+        Assert.Equal(("Ha pedido " + Name(mission.GetBeverageRequested()), Color.yellow), (glow.labelToDisplay, glow.glowColor));
+        mission.SetDidMissionCompleted(true);
+        Engine.Run(Time.deltaTime);
+        Assert.Equal(("", Color.green), (glow.labelToDisplay, glow.glowColor));
+    }
+
+    private static (AudioSource standard, AudioSource silver, GameObject customer) SilverScene()
+    {
+        AudioSource[] songs = new[] { "Standard Song", "Silver Song", "Happy Hour Song" }
+            .Select(tag => new GameObject(tag) { tag = tag }.AddComponent<AudioSource>()).ToArray();
+        songs[0].Play();
+        Seat(1, 0);
+        GameObject customer = Customer();
+        customer.AddComponent<SkinnedMeshRenderer>().materials = new[] { new Material(), new Material() };
+        customer.AddComponent<SilverCostumerManager>();
+        new GameObject("Waiter") { tag = "Player" }.AddComponent<InputManager>().GetMissions().Add(customer);
+        Engine.Run(14.9f);
+        Assert.False(songs[0].isPlaying);
+        Assert.True(songs[1].isPlaying);
+        return (songs[0], songs[1], customer);
+    }
+
+    [Fact]
+    public void AnUnservedSilverCustomerRunsAwayAndTheStandardSongFadesBackIn()
+    {
+        (AudioSource standard, AudioSource silver, GameObject customer) = SilverScene();
+        Assert.True(customer.GetComponent<shaderGlow>());
+        float waited = 14.9f;
+        for (; customer.tag == "Customer"; waited += Time.deltaTime)
+        {
+            Engine.Run(Time.deltaTime);
+        }
+        Assert.InRange(waited, 15, 29.1f);
+        Assert.False(silver.isPlaying);
+        Assert.True(standard.isPlaying);
+        Assert.Equal("Untagged", customer.tag);
+        Assert.Empty(GameObject.FindWithTag("Player").GetComponent<InputManager>().GetMissions());
+        Assert.True(customer.GetComponent<Animator>().GetBool("IsWalking"));
+        Assert.False(customer.GetComponent<shaderGlow>());
+        Assert.Single(customer.GetComponent<SkinnedMeshRenderer>().materials);
+        Engine.Run(1.5f);
+        Assert.InRange(standard.volume, 0.3f, 0.4f);
+        Engine.Run(1.5f);
+        Assert.Equal(0.7f, standard.volume, 0.001f);
+    }
+
+    [Fact]
+    public void AServedSilverCustomerStaysAndItsDestructionBringsTheStandardSongBack()
+    {
+        (AudioSource standard, AudioSource silver, GameObject customer) = SilverScene();
+        customer.GetComponent<CustomerMissionManager>().SetDidMissionCompleted(true);
+        Engine.Run(15);
+        Assert.Equal("Customer", customer.tag);
+        Assert.True(silver.isPlaying);
+        customer.GetComponent<CustomerMovementManager>().MakeCustomerExitBar();
+        Engine.Run(7);
+        Assert.False(customer);
+        Assert.False(silver.isPlaying);
+        Assert.True(standard.isPlaying);
+    }
+
+    private static GameObject GameOverScreen(int score)
+    {
+        new GameObject("Scoreboard") { tag = "Scoreboard Manager" }.AddComponent<ScoreboardManager>();
+        for (int i = 0; i < 10; i++)
+        {
+            PlayerPrefs.SetInt("highScore" + i, 50 + 10 * i);
+        }
+        PlayerPrefs.SetInt("score", score);
+        GameObject screen = new GameObject("Game Over");
+        screen.SetActive(false);
+        screen.AddComponent<Animator>();
+        GameOverManager gameOver = screen.AddComponent<GameOverManager>();
+        gameOver.recordPanel = new GameObject("Record Panel");
+        gameOver.recordPanel.SetActive(false);
+        screen.SetActive(true);
+        return screen;
+    }
+
+    [Fact]
+    public void AScoreAboveTheTenthHighScoreOpensTheRecordPanel()
+    {
+        GameObject screen = GameOverScreen(51);
+        Engine.Run(10);
+        Assert.True(screen.GetComponent<GameOverManager>().recordPanel.activeSelf);
+        Assert.Equal(0, Count("Fading"));
+    }
+
+    [Fact]
+    public void AScoreTiedWithTheTenthFadesToTheMainMenuAfterNineSecondsAndClosingDeletesIt()
+    {
+        GameObject screen = GameOverScreen(50);
+        Engine.Run(8.9f);
+        Assert.False(screen.GetComponent<GameOverManager>().recordPanel.activeSelf);
+        Assert.Equal(0, Count("Fading"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, Count("Fading to Scenes/MainMenu"));
+        screen.SetActive(false);
+        Assert.Equal(0, PlayerPrefs.GetInt("score"));
+    }
+}
