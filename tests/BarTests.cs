@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using DitzeGames.Effects;
 using UnityEngine;
-using UnityEngine.AI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,42 +21,19 @@ public class BarTests
 
     private static string Name(Beverages.Beverage drink) => drink.ToString().ToUpper().Replace("RALVIZA", "RALVIZA ");
 
-    private static GameObject Seat(float x, float yaw)
-    {
-        GameObject seat = new GameObject("Seat") { tag = "Customer Space" };
-        seat.transform.position = new Vector3(x, 0, 0);
-        seat.AddComponent<CustomerSpaceSettings>().customerRotationValueToLookTable = yaw;
-        return seat;
-    }
+    private static GameObject Seat(float x, float yaw) => Bar.Seat(new Vector3(x, 0, 0), yaw);
 
-    private static GameObject Customer()
+    private static GameObject Customer(bool silver = false)
     {
-        new GameObject("Exit") { tag = "Customer Exit" }.transform.position = new Vector3(0, 0, -20);
-        GameObject customer = new GameObject("Customer") { tag = "Customer" };
-        customer.AddComponent<Animator>();
-        customer.AddComponent<NavMeshAgent>();
-        customer.AddComponent<CustomerMissionManager>();
-        customer.AddComponent<CustomerMovementManager>();
-        customer.AddComponent<CustomerDialoguesManager>();
-        customer.AddComponent<HighlightManager>();
-        return customer;
+        Bar.Exit(new Vector3(0, 0, -20));
+        return Bar.Customer("Customer", new Vector3(0, 0, 0), silver);
     }
 
     private static CollisionManager Waiter()
     {
-        GameObject waiter = new GameObject("Waiter") { tag = "Player" };
-        waiter.AddComponent<Animator>();
-        waiter.AddComponent<CharacterController>();
-        waiter.AddComponent<Rigidbody>();
-        waiter.AddComponent<StressManager>();
-        waiter.AddComponent<InputManager>();
-        CollisionManager collision = waiter.AddComponent<CollisionManager>();
-        collision._renderer = waiter.AddComponent<Renderer>();
-        collision.CameraEffects = new GameObject("Camera").AddComponent<CameraShake>();
-        collision.hitAudio = waiter.AddComponent<AudioSource>();
-        collision.crashAudio = waiter.AddComponent<AudioSource>();
+        CollisionManager waiter = Bar.Waiter();
         Engine.Run(Time.deltaTime);
-        return collision;
+        return waiter;
     }
 
     private static void Hit(CollisionManager waiter, string tag) => waiter.gameObject.SendMessage("OnControllerColliderHit",
@@ -202,13 +177,9 @@ public class BarTests
 
     private static (AudioSource standard, AudioSource silver, GameObject customer) SilverScene()
     {
-        AudioSource[] songs = new[] { "Standard Song", "Silver Song", "Happy Hour Song" }
-            .Select(tag => new GameObject(tag) { tag = tag }.AddComponent<AudioSource>()).ToArray();
-        songs[0].Play();
+        AudioSource[] songs = Bar.Songs();
         Seat(1, 0);
-        GameObject customer = Customer();
-        customer.AddComponent<SkinnedMeshRenderer>().materials = new[] { new Material(), new Material() };
-        customer.AddComponent<SilverCostumerManager>();
+        GameObject customer = Customer(true);
         new GameObject("Waiter") { tag = "Player" }.AddComponent<InputManager>().GetMissions().Add(customer);
         Engine.Run(14.9f);
         Assert.False(songs[0].isPlaying);
@@ -257,18 +228,12 @@ public class BarTests
 
     private static GameObject GameOverScreen(int score)
     {
-        new GameObject("Scoreboard") { tag = "Scoreboard Manager" }.AddComponent<ScoreboardManager>();
         for (int i = 0; i < 10; i++)
         {
             PlayerPrefs.SetInt("highScore" + i, 50 + 10 * i);
         }
         PlayerPrefs.SetInt("score", score);
-        GameObject screen = new GameObject("Game Over");
-        screen.SetActive(false);
-        screen.AddComponent<Animator>();
-        GameOverManager gameOver = screen.AddComponent<GameOverManager>();
-        gameOver.recordPanel = new GameObject("Record Panel");
-        gameOver.recordPanel.SetActive(false);
+        GameObject screen = Bar.GameOverScreen();
         screen.SetActive(true);
         return screen;
     }
