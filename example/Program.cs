@@ -21,7 +21,7 @@ void RunTo(float until, string what)
 {
     Engine.Run(until - time);
     time = until;
-    System.Console.WriteLine($"-- {time} s: {what}");
+    System.Console.WriteLine($"-- {time:F2} s: {what}");
     foreach (GameObject customer in customers.Where(customer => customer))
     {
         shaderGlow glow = customer.GetComponent<shaderGlow>();
@@ -54,7 +54,13 @@ input.setInventory(Beverages.Beverage.Undefined);
 input.GetMissions().Remove(customers[0]);
 RunTo(15, "customer 1 is served");
 customers[0].GetComponent<CustomerMovementManager>().MakeCustomerExitBar();
-RunTo(36, "customer 1 left; the silver customer, unserved, ran away");
+while (silver.tag == "Customer")
+{
+    Engine.Run(Time.deltaTime);
+    time += Time.deltaTime;
+}
+RunTo(time, "the silver customer, unserved, runs away");
+RunTo(36, "customer 1 and the silver customer have left");
 
 for (int i = 0; i < 10; i++)
 {
