@@ -22,6 +22,13 @@ public static class Bar
         return collision;
     }
 
+    /// <summary>What the physics engine sends when the waiter walks into something tagged so.</summary>
+    public static void WalkInto(CollisionManager waiter, string tag)
+    {
+        waiter.gameObject.SendMessage("OnControllerColliderHit",
+            new ControllerColliderHit { collider = new GameObject(tag) { tag = tag }.AddComponent<Collider>() });
+    }
+
     public static GameObject Seat(Vector3 position, float yawToTable)
     {
         GameObject seat = new GameObject("Seat") { tag = "Customer Space" };

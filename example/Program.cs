@@ -44,8 +44,7 @@ Beverages.Beverage drink = customers[0].GetComponent<CustomerMissionManager>().G
 RunTo(5, "the waiter took two orders");
 input.setInventory(drink);
 RunTo(6, "the waiter carries a drink");
-GameObject table = new GameObject("Table") { tag = "Table" };
-waiter.gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = table.AddComponent<Collider>() });
+Bar.WalkInto(waiter, "Table");
 RunTo(7, "the waiter walked into a table");
 input.setInventory(drink);
 RunTo(14, "the waiter carries the drink again");

@@ -36,15 +36,12 @@ public class BarTests
         return waiter;
     }
 
-    private static void Hit(CollisionManager waiter, string tag) => waiter.gameObject.SendMessage("OnControllerColliderHit",
-        new ControllerColliderHit { collider = new GameObject(tag) { tag = tag }.AddComponent<Collider>() });
-
     [Fact]
     public void AWaiterWhoHitsATableSlidesBackStressedLosesHisBottleThenBlinksImmune()
     {
         CollisionManager waiter = Waiter();
         waiter.GetComponent<InputManager>().setInventory(Beverages.Beverage.RalviZaMagna);
-        Hit(waiter, "Table");
+        Bar.WalkInto(waiter, "Table");
         Engine.Run(0.1f);
         Assert.InRange(waiter.transform.position.z, -0.3f, -0.1f);
         Engine.Run(0.2f);
@@ -59,12 +56,12 @@ public class BarTests
         Assert.True(waiter._renderer.enabled);
         Engine.Run(0.15f);
         Assert.False(waiter._renderer.enabled);
-        Hit(waiter, "Table");
+        Bar.WalkInto(waiter, "Table");
         Engine.Run(3.4f);
         Assert.Equal(5, waiter.GetComponent<StressManager>().stressLevel);
         Engine.Run(0.2f);
         Assert.True(waiter._renderer.enabled);
-        Hit(waiter, "Table");
+        Bar.WalkInto(waiter, "Table");
         Engine.Run(0.3f);
         Assert.Equal(10, waiter.GetComponent<StressManager>().stressLevel);
     }
@@ -77,7 +74,7 @@ public class BarTests
     {
         CollisionManager waiter = Waiter();
         waiter.GetComponent<InputManager>().setInventory(Beverages.Beverage.RalviZaMagna);
-        Hit(waiter, tag);
+        Bar.WalkInto(waiter, tag);
         Engine.Run(1);
         Assert.Equal(0, waiter.GetComponent<StressManager>().stressLevel);
         Assert.Equal(Beverages.Beverage.RalviZaMagna, waiter.GetComponent<InputManager>().getInventory());
@@ -88,7 +85,7 @@ public class BarTests
     public void AHitWithEmptyHandsDropsNothing()
     {
         CollisionManager waiter = Waiter();
-        Hit(waiter, "Table");
+        Bar.WalkInto(waiter, "Table");
         Engine.Run(1);
         Assert.Equal(5, waiter.GetComponent<StressManager>().stressLevel);
         Assert.Equal(0, Count("Bubble"));
