@@ -61,9 +61,9 @@ public class CustomerMovementManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Also true for one frame right after spawning, while the path is still pending and
+        // Skips the frame after a destination is set, while the path is still pending and
         // remainingDistance can be 0.
-        if (_navMeshAgent.remainingDistance < 0.3f)
+        if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance < 0.3f)
         {
             if(!isLeaving) //Si no está saliendo quiere decir que debe ser atendido
             {

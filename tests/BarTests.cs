@@ -106,7 +106,7 @@ public class BarTests
     public void ACustomerTakesAFreeSeatFacingTheTableThenLeavesByTheExit()
     {
         Seat(-2, 0).SetActive(false);
-        GameObject seat = Seat(2, 90);
+        GameObject seat = Seat(2, 180);
         GameObject customer = Customer();
         CustomerMovementManager movement = customer.GetComponent<CustomerMovementManager>();
         Engine.Run(Time.deltaTime);
@@ -114,7 +114,7 @@ public class BarTests
         Assert.False(movement.IsWaitingForWaiter());
         Engine.Run(1);
         Assert.Equal(new Vector3(2, 0, 0), customer.transform.position);
-        Assert.Equal(90, customer.transform.rotation.eulerAngles.y);
+        Assert.Equal(180, customer.transform.rotation.eulerAngles.y);
         Assert.True(movement.IsWaitingForWaiter());
         movement.MakeCustomerExitBar();
         Assert.True(seat.activeSelf);
