@@ -32,7 +32,7 @@ public class SilverCostumerManager : MonoBehaviour
         if (!GetComponent<CustomerMissionManager>().GetDidMissionCompleted())
         {
             Utilities.StartFade(silverSong, 3, 0);
-            silverSong.Stop();
+            Utilities.Invoke(silverSong.Stop, 3);
             if (!happyHourSong.isPlaying)
             {
                 standardSong.Play();
@@ -64,7 +64,7 @@ public class SilverCostumerManager : MonoBehaviour
     private void OnDestroy()
     {
         Utilities.StartFade(silverSong, 3, 0);
-        silverSong.Stop();
+        Utilities.Invoke(silverSong.Stop, 3);
         if (!happyHourSong.isPlaying && !standardSong.isPlaying)
         {
             standardSong.Play();

@@ -13,6 +13,11 @@ public static class Utilities
     {
         monoBehaviour.StartCoroutine(InvokeAfterDelay(action, delay));
     }
+    // Runs on the fades' object, so the call outlives its caller.
+    public static void Invoke(UnityAction action, float delay)
+    {
+        Invoke(GetFadeRunner(), action, delay);
+    }
     private static IEnumerator InvokeAfterDelay(UnityAction action, float delay)
     {
         yield return new WaitForSeconds(delay);
@@ -20,12 +25,16 @@ public static class Utilities
     }
     public static void StartFade(AudioSource audioSource, float duration, float targetVolume)
     {
-        // Fades run on an object of their own, so they go on after the caller is destroyed.
+        GetFadeRunner().StartCoroutine(Fade(audioSource, duration, targetVolume));
+    }
+    // Fades run on an object of their own, so they go on after the caller is destroyed.
+    private static FadeRunner GetFadeRunner()
+    {
         if (!_fadeRunner)
         {
             _fadeRunner = new GameObject("Utilities").AddComponent<FadeRunner>();
         }
-        _fadeRunner.StartCoroutine(Fade(audioSource, duration, targetVolume));
+        return _fadeRunner;
     }
     private static IEnumerator Fade(AudioSource audioSource, float duration, float targetVolume)
     {

@@ -195,7 +195,6 @@ public class BarTests
             Engine.Run(Time.deltaTime);
         }
         Assert.InRange(waited, 15, 29.1f);
-        Assert.False(silver.isPlaying);
         Assert.True(standard.isPlaying);
         Assert.Equal("Untagged", customer.tag);
         Assert.Empty(GameObject.FindWithTag("Player").GetComponent<InputManager>().GetMissions());
@@ -206,6 +205,7 @@ public class BarTests
         Assert.InRange(standard.volume, 0.3f, 0.4f);
         Engine.Run(1.5f);
         Assert.Equal(0.7f, standard.volume, 0.001f);
+        Assert.False(silver.isPlaying);
     }
 
     [Fact]
@@ -219,6 +219,7 @@ public class BarTests
         customer.GetComponent<CustomerMovementManager>().MakeCustomerExitBar();
         Engine.Run(7);
         Assert.False(customer);
+        Engine.Run(3);
         Assert.False(silver.isPlaying);
         Assert.True(standard.isPlaying);
     }
