@@ -61,8 +61,7 @@ public class CustomerMovementManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Skips the frame after a destination is set, while the path is still pending and
-        // remainingDistance can be 0.
+        // Waits while a new path is still pending, as remainingDistance can be 0 until then.
         if (!_navMeshAgent.pathPending && _navMeshAgent.remainingDistance < 0.3f)
         {
             if(!isLeaving) //Si no está saliendo quiere decir que debe ser atendido
