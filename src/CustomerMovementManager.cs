@@ -36,7 +36,7 @@ public class CustomerMovementManager : MonoBehaviour
         }
         // With no free space the range is (0, 0), which returns 0, and indexing the empty list
         // throws.
-        randomNumber = Random.Range(0, enabledCustomerSpaces.ToArray().Length);
+        randomNumber = Random.Range(0, enabledCustomerSpaces.Count);
         _navMeshAgent.destination = enabledCustomerSpaces[randomNumber].transform.position;
         // Claims the seat at once so customers that start later cannot pick it.
         enabledCustomerSpaces[randomNumber].SetActive(false);
