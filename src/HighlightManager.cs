@@ -21,7 +21,7 @@ public class HighlightManager : MonoBehaviour
         // Guard keeps repeated Invoke calls from adding a second component.
         if (!gameObject.GetComponent<shaderGlow>() && _customerMovementManager)
         {
-            _shaderGlow = gameObject.AddComponent(typeof(shaderGlow)) as shaderGlow;
+            _shaderGlow = gameObject.AddComponent<shaderGlow>();
         }
     }
     // Update is called once per frame
